@@ -44,6 +44,7 @@ namespace Meltalix.Mailing
             try
             {
                 LoadHtmlContent();
+                values.Clear();
 
                 if (can_send)
                 {

@@ -15,8 +15,6 @@ namespace Meltalix.Mailing
 
         public void SendMsg(string subject, string lista_nieobec, string imie_naz, string opiekun)
         {
-            // Dictionary.Add throws on a repeated key, so calling SendMsg twice on one instance
-            // fails inside this method, before Send runs.
             values.Add("[_DZIEN_]", Converters.DateToString(DateTime.Now));
             values.Add("[_DANE_]", lista_nieobec);
             values.Add("[_IMIE_NAZWISKO_]", imie_naz);

@@ -16,8 +16,7 @@ namespace Meltalix.Mailing
                 return;
             }
 
-            // Keys must match the placeholders in "PodsAktywnosciAll"; a second SendMsg on one
-            // instance throws on these Add calls.
+            // Keys must match the placeholders in "PodsAktywnosciAll".
             values.Add("[_IMIE_NAZWISKO_]", imie_naz);
             values.Add("[_DANE_]", dane);
             Send(subject, admins);
