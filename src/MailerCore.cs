@@ -32,11 +32,15 @@ namespace Meltalix.Mailing
             {
                 HtmlBody = Mailer.Helper.LoadHtmlContent(Path.Combine(ContextApp.START_APP_PATH, "MailTemp"), file_name,
                     values);
-                // Set only when the load did not throw; a failed load is swallowed and no mail
-                // goes out, with no log entry.
+                // Set only when the load did not throw; after a failed load no mail goes out and
+                // the failure is written to the context log.
                 can_send = true;
             }
-            catch { }
+            catch (Exception ex)
+            {
+                can_send = false;
+                context.AddLog("Błąd MailerCore: \n" + ex.Message);
+            }
         }
 
         public void Send(string subject, params string[] mails)

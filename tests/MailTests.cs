@@ -108,12 +108,20 @@ namespace Meltalix.Mailing.Tests
         }
 
         [Fact]
-        public void MailerCore_logs_a_failed_send_and_skips_a_missing_template_without_throwing()
+        public void MailerCore_logs_a_missing_template_or_failed_send_without_throwing()
         {
-            new MailerCore(context, "Brak").Send("Brak", Szef);
-            Assert.Equal(0, server.ReceivedEmailCount);
-
             var log = Path.Combine(ContextApp.START_APP_PATH, "log.txt");
+            var template = Path.Combine(ContextApp.START_APP_PATH, "MailTemp", "Brak.html");
+            File.WriteAllText(template, "Brak");
+            var mail = new MailerCore(context, "Brak");
+            mail.Send("Brak", Szef);
+            AssertMail("Brak", Szef);
+            File.Delete(template);
+            File.Delete(log);
+            mail.Send("Brak", Szef);
+            Assert.Equal(0, server.ReceivedEmailCount);
+            Assert.Contains("Brak.html", File.ReadAllText(log));
+
             File.Delete(log);
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
