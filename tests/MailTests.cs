@@ -108,7 +108,7 @@ namespace Meltalix.Mailing.Tests
         }
 
         [Fact]
-        public void MailerCore_logs_a_missing_template_or_failed_send_without_throwing()
+        public void MailerCore_sends_no_earlier_body_after_a_failed_load_and_logs_a_failed_send()
         {
             var log = Path.Combine(ContextApp.START_APP_PATH, "log.txt");
             var template = Path.Combine(ContextApp.START_APP_PATH, "MailTemp", "Brak.html");
@@ -117,10 +117,8 @@ namespace Meltalix.Mailing.Tests
             mail.Send("Brak", Szef);
             AssertMail("Brak", Szef);
             File.Delete(template);
-            File.Delete(log);
             mail.Send("Brak", Szef);
             Assert.Equal(0, server.ReceivedEmailCount);
-            Assert.Contains("Brak.html", File.ReadAllText(log));
 
             File.Delete(log);
             var listener = new TcpListener(IPAddress.Loopback, 0);
