@@ -110,7 +110,6 @@ namespace Meltalix.Mailing.Tests
         [Fact]
         public void MailerCore_sends_no_earlier_body_after_a_failed_load_and_logs_a_failed_send()
         {
-            var log = Path.Combine(ContextApp.START_APP_PATH, "log.txt");
             var template = Path.Combine(ContextApp.START_APP_PATH, "MailTemp", "Brak.html");
             File.WriteAllText(template, "Brak");
             var mail = new MailerCore(context, "Brak");
@@ -120,6 +119,7 @@ namespace Meltalix.Mailing.Tests
             mail.Send("Brak", Szef);
             Assert.Equal(0, server.ReceivedEmailCount);
 
+            var log = Path.Combine(ContextApp.START_APP_PATH, "log.txt");
             File.Delete(log);
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
