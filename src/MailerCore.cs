@@ -54,7 +54,7 @@ namespace Meltalix.Mailing
                 {
                     // Any failure while sending is caught below and written to the context log
                     // instead of being thrown.
-                    mailer.Send(subject, HtmlBody, (List<string>)null, mails);
+                    mailer.Send(subject, HtmlBody, null, mails);
                 }
             }
             catch (Exception ex)
