@@ -1,7 +1,7 @@
 namespace Meltalix.Mailing.Items
 {
     /// <summary>
-    /// Holds three amounts and a Suma flag; none of the mail classes shown read it.
+    /// Holds three amounts and a Suma flag; none of the mail classes read it.
     /// </summary>
     public class TableRangeItem
     {
